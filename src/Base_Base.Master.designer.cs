@@ -1,0 +1,8 @@
+public partial class Base_Base
+{
+	protected System.Web.UI.WebControls.Literal ltHeader;
+	protected System.Web.UI.WebControls.ContentPlaceHolder Head;
+	protected System.Web.UI.HtmlControls.HtmlHead pageHead;
+	protected System.Web.UI.WebControls.ContentPlaceHolder Content;
+	protected System.Web.UI.HtmlControls.HtmlForm form1;
+}
