@@ -1,0 +1,6 @@
+using System;
+
+public static class CAppManager
+{
+	public static readonly CProjectHandler ProjectHandler = new CProjectHandler();
+}
